@@ -475,6 +475,7 @@ namespace Stemmer_
                 if (!All_TestData.ContainsKey(CornerCheck))
                     All_TestData.Add(CornerCheck, 1);
             }
+            in_Stream.Close();
         }
 
         /// <summary>
@@ -715,6 +716,7 @@ namespace Stemmer_
                     }
                 }
             }
+            in_Stream.Close();
         }
     }
 }
