@@ -715,6 +715,9 @@ namespace Stemmer_
                         line = in_Stream.ReadLine();
                     }
                 }
+                // A line before the first marker holds no marker and is skipped.
+                else
+                    line = in_Stream.ReadLine();
             }
             in_Stream.Close();
         }
