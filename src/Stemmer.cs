@@ -63,7 +63,7 @@ namespace Stemmer_
             if (Word.Length > 9)
                 End_Point = 9;
             else
-                End_Point = Word.Length - (int)2;
+                End_Point = Word.Length - 2;
 
             // Candidate prefixes grow from the start of the word, and the loop breaks on the first
             // accepted one, so the shortest matching prefix wins. For a 6-letter word End_Point is
@@ -72,7 +72,7 @@ namespace Stemmer_
             // End_Point is at most 0, and no prefix is tried.
             for (int i = Start_Point; i < End_Point; ++i)
             {
-                string s1 = ((string)Word.Substring(Start_Point, i));
+                string s1 = Word.Substring(Start_Point, i);
                 if (Prefix_Rule.ContainsKey(s1))
                 {
                     //Check For Prefix Exception
@@ -123,7 +123,7 @@ namespace Stemmer_
             postfix = null;
 
             //Length to Search For 
-            Start_Point = Length_of_Word - (int)7;
+            Start_Point = Length_of_Word - 7;
             Length_of_new_Word = 0;
 
             // Suffixes of at most 7 letters are tried, longest first, and the stem always keeps at
@@ -140,7 +140,7 @@ namespace Stemmer_
             {
                 //Checking Post Fix
                 Length_of_new_Word = Length_of_Word - i;
-                string s2 = ((string)iii.Substring(i, Length_of_new_Word));
+                string s2 = iii.Substring(i, Length_of_new_Word);
                 if (Postfix_Rule.ContainsKey(s2))
                 {
                     //Check For Postfix Exception
@@ -148,7 +148,7 @@ namespace Stemmer_
                     {
                         Local_String = new StringBuilder();
                         Local_String.Append(s2);
-                        Local_String.Append(('\t').ToString());
+                        Local_String.Append('\t');
                         Local_String.Append(iii.ToString());
 
                         //Check For Postfix Rule Exception
@@ -168,13 +168,13 @@ namespace Stemmer_
                                 // order, so a stem found in several lists gets the letter of the
                                 // first list.
                                 if (Add_Alif_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append(('ا').ToString());
+                                    sb2.Append('ا');
                                 else if (Add_Tay_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append(('ت').ToString());
+                                    sb2.Append('ت');
                                 else if (Add_Hay_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append(('ہ').ToString());
+                                    sb2.Append('ہ');
                                 else if (Add_Yey_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append(('ی').ToString());
+                                    sb2.Append('ی');
 
                                 Processed_Word = sb2.ToString();
                                 // Stopping here keeps this suffix and its restored stem, because
@@ -255,13 +255,13 @@ namespace Stemmer_
                 if (Original_Word.Length > 9)
                     End_Point = 9;
                 else
-                    End_Point = Original_Word.Length - (int)2;
+                    End_Point = Original_Word.Length - 2;
 
                 // Same shortest-first prefix search and length limits as in the single-word
                 // method.
                 for (int k = Start_Point; k < End_Point; ++k)
                 {
-                    string s1 = ((string)Original_Word.Substring(Start_Point, k));
+                    string s1 = Original_Word.Substring(Start_Point, k);
                     if (Prefix_Rule.ContainsKey(s1))
                     {
                         if (!Prefix_Exception.ContainsKey(Original_Word))
@@ -302,7 +302,7 @@ namespace Stemmer_
                 Length_of_Word = i.Length;
 
                 int Length_of_new_Word = 0;
-                int Start_New_point = Length_of_Word - (int)7;
+                int Start_New_point = Length_of_Word - 7;
                 int Loop_Point = 0;
 
                 // Start_New_point and Loop_Point are not used for the search bounds. Start_Point,
@@ -315,7 +315,7 @@ namespace Stemmer_
                 string Processed_Word = null;
                 string Stem_Post = null;
 
-                Start_Point = Length_of_Word - (int)7;
+                Start_Point = Length_of_Word - 7;
                 Loop_Point = 0;
 
                 if (Start_Point < 2)
@@ -328,14 +328,14 @@ namespace Stemmer_
 
                     //Checking Post Fix
                     Loop_Point = Length_of_Word - j;
-                    string s2 = ((string)i.Substring(j, Loop_Point));
+                    string s2 = i.Substring(j, Loop_Point);
                     if (Postfix_Rule.ContainsKey(s2))
                     {
                         if (!Postfix_Exception.ContainsKey(i))
                         {
                             sb3 = new StringBuilder();
                             sb3.Append(s2);
-                            sb3.Append(('\t').ToString());
+                            sb3.Append('\t');
                             sb3.Append(i.ToString());
                             if (!Postfix_Rule_Exception.ContainsKey(sb3.ToString()))
                             {
@@ -354,22 +354,22 @@ namespace Stemmer_
                                     if (Add_Alif_Hash.ContainsKey(Temp.ToString()))
                                     {
                                         temp = 'ا';
-                                        sb4.Append(('ا').ToString());
+                                        sb4.Append('ا');
                                     }
                                     else if (Add_Tay_Hash.ContainsKey(Temp.ToString()))
                                     {
                                         temp = 'ت';
-                                        sb4.Append(('ت').ToString());
+                                        sb4.Append('ت');
                                     }
                                     else if (Add_Hay_Hash.ContainsKey(Temp.ToString()))
                                     {
                                         temp = 'ہ';
-                                        sb4.Append(('ہ').ToString());
+                                        sb4.Append('ہ');
                                     }
                                     else if (Add_Yey_Hash.ContainsKey(Temp.ToString()))
                                     {
                                         temp = 'ی';
-                                        sb4.Append(('ی').ToString());
+                                        sb4.Append('ی');
                                     }
 
                                     Processed_Word = sb4.ToString();
@@ -406,27 +406,27 @@ namespace Stemmer_
                 // tab, "Postfix: x". A missing prefix or postfix is written as a single space.
                 if (prefix != null || Stem_Post != null)
                 {
-                    Local_String0.Append(("Prefix: ").ToString());
+                    Local_String0.Append("Prefix: ");
                     if (prefix != null)
                     {
-                        Local_String0.Append(((string)prefix.ToString()));
+                        Local_String0.Append(prefix);
                     }
                     else
-                        Local_String0.Append((" ").ToString());
-                    Local_String0.Append(("\t").ToString());
-                    Local_String0.Append(("Stem: ").ToString());
+                        Local_String0.Append(" ");
+                    Local_String0.Append("\t");
+                    Local_String0.Append("Stem: ");
                     if (Processed_Word != null)
                         Local_String0.Append(Processed_Word.ToString());
                     else
                         Local_String0.Append(i.ToString());
-                    Local_String0.Append(("\t").ToString());
-                    Local_String0.Append(("Postfix: ").ToString());
+                    Local_String0.Append("\t");
+                    Local_String0.Append("Postfix: ");
                     if (Stem_Post != null)
                         Local_String0.Append(Stem_Post.ToString());
                     else
-                        Local_String0.Append((" ").ToString());
+                        Local_String0.Append(" ");
                     Local_String1.Append(Original_Word.ToString());
-                    Local_String1.Append(('\t').ToString());
+                    Local_String1.Append('\t');
                     Local_String1.Append(Local_String0.ToString());
                     if (!Processed_Words.ContainsKey(Local_String1.ToString()))
                         Processed_Words.Add(Local_String1, 1);
@@ -435,8 +435,8 @@ namespace Stemmer_
                 {
                     //No Prefix And No Suffixes
                     Local_String1.Append(Original_Word.ToString());
-                    Local_String1.Append(('\t').ToString());
-                    Local_String1.Append(('\t').ToString());
+                    Local_String1.Append('\t');
+                    Local_String1.Append('\t');
                     Local_String1.Append(Original_Word.ToString());
                     if (!Processed_Words.ContainsKey(Local_String1.ToString()))
                         Processed_Words.Add(Local_String1, 1);
@@ -486,8 +486,8 @@ namespace Stemmer_
         {
             StringBuilder SavingPath = new StringBuilder();
             SavingPath.Append(TestResults_File_Write_Path.ToString());
-            SavingPath.Append(@"\".ToString());
-            SavingPath.Append(("Output.txt").ToString());
+            SavingPath.Append(@"\");
+            SavingPath.Append("Output.txt");
 
             StreamWriter Out_File = File.AppendText(SavingPath.ToString());
 
@@ -662,15 +662,15 @@ namespace Stemmer_
                             // its first and last character, so "<abc>" gives "abc". Every
                             // following plain line is stored as group name, tab, entry. A plain
                             // line before any group line leaves First_Stem null and throws.
-                            if (temp.Contains(("<").ToString()))
+                            if (temp.Contains("<"))
                             {
-                                First_Stem = temp.Substring(1, temp.Length - (int)2);
+                                First_Stem = temp.Substring(1, temp.Length - 2);
                             }
                             else
                             {
                                 sb_sub = new StringBuilder();
                                 sb_sub.Append(First_Stem.ToString());
-                                sb_sub.Append(('\t').ToString());
+                                sb_sub.Append('\t');
                                 sb_sub.Append(temp.ToString());
                                 if (!Postfix_Rule_Exception.ContainsKey(sb_sub.ToString()))
                                     Postfix_Rule_Exception.Add(sb_sub.ToString(), 1);
