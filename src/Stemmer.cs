@@ -88,8 +88,7 @@ namespace Stemmer_
                         // moves on to the next length.
                         if (n2 > 0)
                         {
-                            string ss4 = Word.Substring(n3, n2);
-                            Stem_Variable = ss4.ToString();
+                            Stem_Variable = Word.Substring(n3, n2);
                             break;
                         }
                         else
@@ -229,7 +228,6 @@ namespace Stemmer_
             // Hashtable enumeration order is unrelated to input order, so output lines are not in
             // input order.
             IDictionaryEnumerator TestWords = All_TestData.GetEnumerator();
-            char temp = ' ';
 
             StringBuilder Local_String = new StringBuilder();
             while (TestWords.MoveNext())
@@ -273,8 +271,7 @@ namespace Stemmer_
 
                             if (n2 > 0)
                             {
-                                string ss4 = Original_Word.Substring(n3, n2);
-                                Stem_Variable = ss4.ToString();
+                                Stem_Variable = Original_Word.Substring(n3, n2);
                                 break;
                             }
                             else
@@ -301,15 +298,7 @@ namespace Stemmer_
                 }
                 Length_of_Word = i.Length;
 
-                int Length_of_new_Word = 0;
-                int Start_New_point = Length_of_Word - 7;
                 int Loop_Point = 0;
-
-                // Start_New_point and Loop_Point are not used for the search bounds. Start_Point,
-                // set just below, uses the same rule: at most 7 suffix letters, and the stem keeps
-                // at least 2.
-                if (Start_New_point < 2)
-                    Start_New_point = 2;
 
 
                 string Processed_Word = null;
@@ -349,26 +338,20 @@ namespace Stemmer_
                                     StringBuilder sb4 = new StringBuilder();
                                     sb4.Append(Temp);
 
-                                    // temp records the restored letter but is not written to the
-                                    // output.
                                     if (Add_Alif_Hash.ContainsKey(Temp.ToString()))
                                     {
-                                        temp = 'ا';
                                         sb4.Append('ا');
                                     }
                                     else if (Add_Tay_Hash.ContainsKey(Temp.ToString()))
                                     {
-                                        temp = 'ت';
                                         sb4.Append('ت');
                                     }
                                     else if (Add_Hay_Hash.ContainsKey(Temp.ToString()))
                                     {
-                                        temp = 'ہ';
                                         sb4.Append('ہ');
                                     }
                                     else if (Add_Yey_Hash.ContainsKey(Temp.ToString()))
                                     {
-                                        temp = 'ی';
                                         sb4.Append('ی');
                                     }
 
@@ -458,20 +441,12 @@ namespace Stemmer_
             StringBuilder Word_Check = new StringBuilder();
             string Find_line;
             char[] chars = { ' ', '\t', '\n', '\r' };
-            StringBuilder sb1 = new StringBuilder();
 
             Find_line = in_Stream.ReadToEnd();
-            sb1.Append(Find_line.ToString());
-            Find_line = sb1.ToString();
             string[] Split_Line_By_Space2 = Find_line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
 
-            string entry;
-            string CornerCheck;
-            foreach (string entry0 in Split_Line_By_Space2)
+            foreach (string CornerCheck in Split_Line_By_Space2)
             {
-                entry = entry0;
-                CornerCheck = entry;
-
                 if (!All_TestData.ContainsKey(CornerCheck))
                     All_TestData.Add(CornerCheck, 1);
             }
