@@ -32,7 +32,7 @@ namespace Stemmer_
         private static Hashtable All_TestData = new Hashtable();
         
         //For Input And Output Paths
-        private static string Path = @"C:\For Code Files\Processing.txt";
+        private static string Processing_File_Read_Path = @"C:\For Code Files\Processing.txt";
         private static string Test_File_Read_Path = @"C:\For Code Files\Input.txt";
         private static string TestResults_File_Write_Path = @"C:\For Code Files\";
 
@@ -44,17 +44,17 @@ namespace Stemmer_
         /// </summary>
         public static void Extract_Stem(string Word, ref string prefix, ref string postfix, ref string Stem)
         {
-            StringBuilder Local_String = new StringBuilder();
+            StringBuilder Rule_Exception_Key = new StringBuilder();
             int Length_of_Word = 0;
 
-            string Stem_Variable = null;
+            string Prefix_Stripped_Word = null;
             prefix = null;
 
             //Word to Remove Prefix
             StringBuilder sb = new StringBuilder();
 
             //new Word after removing postfix
-            StringBuilder sb2 = new StringBuilder();
+            StringBuilder Restored_Stem = new StringBuilder();
 
             int Start_Point = 0;
             int End_Point = 0;
@@ -72,58 +72,58 @@ namespace Stemmer_
             // End_Point is at most 0, and no prefix is tried.
             for (int i = Start_Point; i < End_Point; ++i)
             {
-                string s1 = Word.Substring(Start_Point, i);
-                if (Prefix_Rule.ContainsKey(s1))
+                string Candidate_Prefix = Word.Substring(Start_Point, i);
+                if (Prefix_Rule.ContainsKey(Candidate_Prefix))
                 {
                     //Check For Prefix Exception
                     if (!Prefix_Exception.ContainsKey(Word))
                     {
                         //Remove Substring i.e (is....)
-                        prefix = s1;
-                        int n1 = Word.ToString().Length;
-                        int n2 = (n1 - s1.Length);
-                        int n3 = s1.Length;
+                        prefix = Candidate_Prefix;
+                        int Word_Length = Word.ToString().Length;
+                        int Remaining_Length = (Word_Length - Candidate_Prefix.Length);
+                        int Prefix_Length = Candidate_Prefix.Length;
 
                         // A prefix that would consume the whole word is rejected, and the search
                         // moves on to the next length.
-                        if (n2 > 0)
+                        if (Remaining_Length > 0)
                         {
-                            Stem_Variable = Word.Substring(n3, n2);
+                            Prefix_Stripped_Word = Word.Substring(Prefix_Length, Remaining_Length);
                             break;
                         }
                         else
                         {
                             prefix = null;
-                            Stem_Variable = null;
+                            Prefix_Stripped_Word = null;
                         }
                     }
                     else
                     {
                         prefix = null;
-                        Stem_Variable = null;
+                        Prefix_Stripped_Word = null;
                     }
                 }
             }
             // The suffix search runs on the prefix-stripped form when a prefix was taken, and on
             // the original word otherwise.
-            string iii;
-            if (Stem_Variable != null)
+            string Word_Without_Prefix;
+            if (Prefix_Stripped_Word != null)
             {
-                iii = Stem_Variable;
+                Word_Without_Prefix = Prefix_Stripped_Word;
             }
             else
             {
-                iii = Word;
+                Word_Without_Prefix = Word;
             }
-            Length_of_Word = iii.Length;
+            Length_of_Word = Word_Without_Prefix.Length;
 
-            int Length_of_new_Word = 0;
+            int Postfix_Length = 0;
             string Processed_Word = null;
             postfix = null;
 
             //Length to Search For 
             Start_Point = Length_of_Word - 7;
-            Length_of_new_Word = 0;
+            Postfix_Length = 0;
 
             // Suffixes of at most 7 letters are tried, longest first, and the stem always keeps at
             // least 2 letters. For a 10-letter word Start_Point is 3, giving suffix lengths 7 down
@@ -138,44 +138,44 @@ namespace Stemmer_
             for (int i = Start_Point; i < Length_of_Word; ++i)
             {
                 //Checking Post Fix
-                Length_of_new_Word = Length_of_Word - i;
-                string s2 = iii.Substring(i, Length_of_new_Word);
-                if (Postfix_Rule.ContainsKey(s2))
+                Postfix_Length = Length_of_Word - i;
+                string Candidate_Postfix = Word_Without_Prefix.Substring(i, Postfix_Length);
+                if (Postfix_Rule.ContainsKey(Candidate_Postfix))
                 {
                     //Check For Postfix Exception
-                    if (!Postfix_Exception.ContainsKey(iii))
+                    if (!Postfix_Exception.ContainsKey(Word_Without_Prefix))
                     {
-                        Local_String = new StringBuilder();
-                        Local_String.Append(s2);
-                        Local_String.Append('\t');
-                        Local_String.Append(iii.ToString());
+                        Rule_Exception_Key = new StringBuilder();
+                        Rule_Exception_Key.Append(Candidate_Postfix);
+                        Rule_Exception_Key.Append('\t');
+                        Rule_Exception_Key.Append(Word_Without_Prefix.ToString());
 
                         //Check For Postfix Rule Exception
-                        if (!Postfix_Rule_Exception.ContainsKey(Local_String.ToString()))
+                        if (!Postfix_Rule_Exception.ContainsKey(Rule_Exception_Key.ToString()))
                         {
-                            postfix = s2;
-                            int Local_Var1 = iii.ToString().Length;
-                            int Local_Var2 = (Local_Var1 - s2.Length);
+                            postfix = Candidate_Postfix;
+                            int Length_Without_Prefix = Word_Without_Prefix.ToString().Length;
+                            int Stem_Length = (Length_Without_Prefix - Candidate_Postfix.Length);
 
-                            if (Local_Var2 > 0)
+                            if (Stem_Length > 0)
                             {
-                                string iV = iii.Remove(Local_Var2);
-                                sb2 = new StringBuilder();
-                                sb2.Append(iV);
+                                string Stripped_Stem = Word_Without_Prefix.Remove(Stem_Length);
+                                Restored_Stem = new StringBuilder();
+                                Restored_Stem.Append(Stripped_Stem);
 
                                 // At most one letter is restored. The lists are tested in a fixed
                                 // order, so a stem found in several lists gets the letter of the
                                 // first list.
-                                if (Add_Alif_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append('ا');
-                                else if (Add_Tay_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append('ت');
-                                else if (Add_Hay_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append('ہ');
-                                else if (Add_Yey_Hash.ContainsKey(iV.ToString()))
-                                    sb2.Append('ی');
+                                if (Add_Alif_Hash.ContainsKey(Stripped_Stem.ToString()))
+                                    Restored_Stem.Append('ا');
+                                else if (Add_Tay_Hash.ContainsKey(Stripped_Stem.ToString()))
+                                    Restored_Stem.Append('ت');
+                                else if (Add_Hay_Hash.ContainsKey(Stripped_Stem.ToString()))
+                                    Restored_Stem.Append('ہ');
+                                else if (Add_Yey_Hash.ContainsKey(Stripped_Stem.ToString()))
+                                    Restored_Stem.Append('ی');
 
-                                Processed_Word = sb2.ToString();
+                                Processed_Word = Restored_Stem.ToString();
                                 // Stopping here keeps this suffix and its restored stem, because
                                 // the restored form is a listed word.
                                 if (Postfix_Exception.ContainsKey(Processed_Word))
@@ -205,7 +205,7 @@ namespace Stemmer_
             if (Processed_Word != null)
                 Stem = Processed_Word.ToString();
             else
-                Stem = iii;
+                Stem = Word_Without_Prefix;
         }
 
         /// <summary>
@@ -241,11 +241,11 @@ namespace Stemmer_
 
                 int Length_of_Word = Original_Word.Length;
 
-                string Stem_Variable = null;
+                string Prefix_Stripped_Word = null;
 
                 string prefix = null;
 
-                StringBuilder sb3 = new StringBuilder();
+                StringBuilder Rule_Exception_Key = new StringBuilder();
 
                 int Start_Point = 0;
                 int End_Point = 0;
@@ -259,53 +259,53 @@ namespace Stemmer_
                 // method.
                 for (int k = Start_Point; k < End_Point; ++k)
                 {
-                    string s1 = Original_Word.Substring(Start_Point, k);
-                    if (Prefix_Rule.ContainsKey(s1))
+                    string Candidate_Prefix = Original_Word.Substring(Start_Point, k);
+                    if (Prefix_Rule.ContainsKey(Candidate_Prefix))
                     {
                         if (!Prefix_Exception.ContainsKey(Original_Word))
                         {
-                            prefix = s1;
-                            int n1 = Original_Word.ToString().Length;
-                            int n2 = (n1 - s1.Length);
-                            int n3 = s1.Length;
+                            prefix = Candidate_Prefix;
+                            int Word_Length = Original_Word.ToString().Length;
+                            int Remaining_Length = (Word_Length - Candidate_Prefix.Length);
+                            int Prefix_Length = Candidate_Prefix.Length;
 
-                            if (n2 > 0)
+                            if (Remaining_Length > 0)
                             {
-                                Stem_Variable = Original_Word.Substring(n3, n2);
+                                Prefix_Stripped_Word = Original_Word.Substring(Prefix_Length, Remaining_Length);
                                 break;
                             }
                             else
                             {
                                 prefix = null;
-                                Stem_Variable = null;
+                                Prefix_Stripped_Word = null;
                             }
                         }
                         else
                         {
                             prefix = null;
-                            Stem_Variable = null;
+                            Prefix_Stripped_Word = null;
                         }
                     }
                 }
-                string i;
-                if (Stem_Variable != null)
+                string Word_Without_Prefix;
+                if (Prefix_Stripped_Word != null)
                 {
-                    i = Stem_Variable;
+                    Word_Without_Prefix = Prefix_Stripped_Word;
                 }
                 else
                 {
-                    i = Original_Word;
+                    Word_Without_Prefix = Original_Word;
                 }
-                Length_of_Word = i.Length;
+                Length_of_Word = Word_Without_Prefix.Length;
 
-                int Loop_Point = 0;
+                int Postfix_Length = 0;
 
 
                 string Processed_Word = null;
-                string Stem_Post = null;
+                string postfix = null;
 
                 Start_Point = Length_of_Word - 7;
-                Loop_Point = 0;
+                Postfix_Length = 0;
 
                 if (Start_Point < 2)
                     Start_Point = 2;
@@ -316,46 +316,46 @@ namespace Stemmer_
                 {
 
                     //Checking Post Fix
-                    Loop_Point = Length_of_Word - j;
-                    string s2 = i.Substring(j, Loop_Point);
-                    if (Postfix_Rule.ContainsKey(s2))
+                    Postfix_Length = Length_of_Word - j;
+                    string Candidate_Postfix = Word_Without_Prefix.Substring(j, Postfix_Length);
+                    if (Postfix_Rule.ContainsKey(Candidate_Postfix))
                     {
-                        if (!Postfix_Exception.ContainsKey(i))
+                        if (!Postfix_Exception.ContainsKey(Word_Without_Prefix))
                         {
-                            sb3 = new StringBuilder();
-                            sb3.Append(s2);
-                            sb3.Append('\t');
-                            sb3.Append(i.ToString());
-                            if (!Postfix_Rule_Exception.ContainsKey(sb3.ToString()))
+                            Rule_Exception_Key = new StringBuilder();
+                            Rule_Exception_Key.Append(Candidate_Postfix);
+                            Rule_Exception_Key.Append('\t');
+                            Rule_Exception_Key.Append(Word_Without_Prefix.ToString());
+                            if (!Postfix_Rule_Exception.ContainsKey(Rule_Exception_Key.ToString()))
                             {
-                                Stem_Post = s2;
-                                int Local_Var1 = i.ToString().Length;
-                                int Local_Var2 = (Local_Var1 - s2.Length);
+                                postfix = Candidate_Postfix;
+                                int Length_Without_Prefix = Word_Without_Prefix.ToString().Length;
+                                int Stem_Length = (Length_Without_Prefix - Candidate_Postfix.Length);
 
-                                if (Local_Var2 > 0)
+                                if (Stem_Length > 0)
                                 {
-                                    string Temp = i.Remove(Local_Var2);
-                                    StringBuilder sb4 = new StringBuilder();
-                                    sb4.Append(Temp);
+                                    string Stripped_Stem = Word_Without_Prefix.Remove(Stem_Length);
+                                    StringBuilder Restored_Stem = new StringBuilder();
+                                    Restored_Stem.Append(Stripped_Stem);
 
-                                    if (Add_Alif_Hash.ContainsKey(Temp.ToString()))
+                                    if (Add_Alif_Hash.ContainsKey(Stripped_Stem.ToString()))
                                     {
-                                        sb4.Append('ا');
+                                        Restored_Stem.Append('ا');
                                     }
-                                    else if (Add_Tay_Hash.ContainsKey(Temp.ToString()))
+                                    else if (Add_Tay_Hash.ContainsKey(Stripped_Stem.ToString()))
                                     {
-                                        sb4.Append('ت');
+                                        Restored_Stem.Append('ت');
                                     }
-                                    else if (Add_Hay_Hash.ContainsKey(Temp.ToString()))
+                                    else if (Add_Hay_Hash.ContainsKey(Stripped_Stem.ToString()))
                                     {
-                                        sb4.Append('ہ');
+                                        Restored_Stem.Append('ہ');
                                     }
-                                    else if (Add_Yey_Hash.ContainsKey(Temp.ToString()))
+                                    else if (Add_Yey_Hash.ContainsKey(Stripped_Stem.ToString()))
                                     {
-                                        sb4.Append('ی');
+                                        Restored_Stem.Append('ی');
                                     }
 
-                                    Processed_Word = sb4.ToString();
+                                    Processed_Word = Restored_Stem.ToString();
 
                                     if (Postfix_Exception.ContainsKey(Processed_Word))
                                     {
@@ -364,65 +364,65 @@ namespace Stemmer_
                                 }
                                 else
                                 {
-                                    Stem_Post = null;
+                                    postfix = null;
                                     Processed_Word = null;
                                 }
                             }
                             else
                             {
-                                Stem_Post = null;
+                                postfix = null;
                                 Processed_Word = null;
                             }
                         }
                         else
                         {
-                            Stem_Post = null;
+                            postfix = null;
                             Processed_Word = null;
                         }
                     }
                 }
 
-                StringBuilder Local_String0 = new StringBuilder();
-                StringBuilder Local_String1 = new StringBuilder();
+                StringBuilder Result_Fields = new StringBuilder();
+                StringBuilder Result_Line = new StringBuilder();
 
                 // Line format when anything was stripped: word, tab, "Prefix: p", tab, "Stem: s",
                 // tab, "Postfix: x". A missing prefix or postfix is written as a single space.
-                if (prefix != null || Stem_Post != null)
+                if (prefix != null || postfix != null)
                 {
-                    Local_String0.Append("Prefix: ");
+                    Result_Fields.Append("Prefix: ");
                     if (prefix != null)
                     {
-                        Local_String0.Append(prefix);
+                        Result_Fields.Append(prefix);
                     }
                     else
-                        Local_String0.Append(" ");
-                    Local_String0.Append("\t");
-                    Local_String0.Append("Stem: ");
+                        Result_Fields.Append(" ");
+                    Result_Fields.Append("\t");
+                    Result_Fields.Append("Stem: ");
                     if (Processed_Word != null)
-                        Local_String0.Append(Processed_Word.ToString());
+                        Result_Fields.Append(Processed_Word.ToString());
                     else
-                        Local_String0.Append(i.ToString());
-                    Local_String0.Append("\t");
-                    Local_String0.Append("Postfix: ");
-                    if (Stem_Post != null)
-                        Local_String0.Append(Stem_Post.ToString());
+                        Result_Fields.Append(Word_Without_Prefix.ToString());
+                    Result_Fields.Append("\t");
+                    Result_Fields.Append("Postfix: ");
+                    if (postfix != null)
+                        Result_Fields.Append(postfix.ToString());
                     else
-                        Local_String0.Append(" ");
-                    Local_String1.Append(Original_Word.ToString());
-                    Local_String1.Append('\t');
-                    Local_String1.Append(Local_String0.ToString());
-                    if (!Processed_Words.ContainsKey(Local_String1.ToString()))
-                        Processed_Words.Add(Local_String1, 1);
+                        Result_Fields.Append(" ");
+                    Result_Line.Append(Original_Word.ToString());
+                    Result_Line.Append('\t');
+                    Result_Line.Append(Result_Fields.ToString());
+                    if (!Processed_Words.ContainsKey(Result_Line.ToString()))
+                        Processed_Words.Add(Result_Line, 1);
                 }
                 else
                 {
                     //No Prefix And No Suffixes
-                    Local_String1.Append(Original_Word.ToString());
-                    Local_String1.Append('\t');
-                    Local_String1.Append('\t');
-                    Local_String1.Append(Original_Word.ToString());
-                    if (!Processed_Words.ContainsKey(Local_String1.ToString()))
-                        Processed_Words.Add(Local_String1, 1);
+                    Result_Line.Append(Original_Word.ToString());
+                    Result_Line.Append('\t');
+                    Result_Line.Append('\t');
+                    Result_Line.Append(Original_Word.ToString());
+                    if (!Processed_Words.ContainsKey(Result_Line.ToString()))
+                        Processed_Words.Add(Result_Line, 1);
                 }
             }
 
@@ -439,16 +439,16 @@ namespace Stemmer_
             All_TestData.Clear();
             StreamReader in_Stream = new StreamReader(new FileStream(Test_File_Read_Path, FileMode.Open, FileAccess.Read));
             StringBuilder Word_Check = new StringBuilder();
-            string Find_line;
+            string File_Text;
             char[] chars = { ' ', '\t', '\n', '\r' };
 
-            Find_line = in_Stream.ReadToEnd();
-            string[] Split_Line_By_Space2 = Find_line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+            File_Text = in_Stream.ReadToEnd();
+            string[] Words = File_Text.Split(chars, StringSplitOptions.RemoveEmptyEntries);
 
-            foreach (string CornerCheck in Split_Line_By_Space2)
+            foreach (string Word in Words)
             {
-                if (!All_TestData.ContainsKey(CornerCheck))
-                    All_TestData.Add(CornerCheck, 1);
+                if (!All_TestData.ContainsKey(Word))
+                    All_TestData.Add(Word, 1);
             }
             in_Stream.Close();
         }
@@ -470,8 +470,8 @@ namespace Stemmer_
             StringBuilder Local_String = new StringBuilder();
             while (Display.MoveNext())
             {
-                string temp = Display.Key.ToString();
-                Out_File.WriteLine(temp.ToString());
+                string Result_Line = Display.Key.ToString();
+                Out_File.WriteLine(Result_Line.ToString());
             }
             Out_File.Close();
         }
@@ -486,9 +486,9 @@ namespace Stemmer_
         /// </summary>
         public static void Load_Processing_Words()
         {
-            StreamReader in_Stream = new StreamReader(new FileStream(Path, FileMode.Open, FileAccess.Read));
+            StreamReader in_Stream = new StreamReader(new FileStream(Processing_File_Read_Path, FileMode.Open, FileAccess.Read));
             string line = in_Stream.ReadLine();
-            string temp;
+            string Entry;
             char[] chars;
 
             while (line != null)
@@ -501,12 +501,12 @@ namespace Stemmer_
                     {
                         // Only the text before the first tab is kept from each line. Blank lines
                         // are skipped.
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Add_Alif_Hash.ContainsKey(temp))
-                                Add_Alif_Hash.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Add_Alif_Hash.ContainsKey(Entry))
+                                Add_Alif_Hash.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -518,12 +518,12 @@ namespace Stemmer_
                     chars = new char[] { '\t', '\n', '\r' };
                     while (!line.Contains("Add_Hay"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Add_Tay_Hash.ContainsKey(temp))
-                                Add_Tay_Hash.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Add_Tay_Hash.ContainsKey(Entry))
+                                Add_Tay_Hash.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -535,12 +535,12 @@ namespace Stemmer_
                     chars = new char[] { '\t', '\n', '\r' };
                     while (!line.Contains("Add_Yey"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Add_Hay_Hash.ContainsKey(temp))
-                                Add_Hay_Hash.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Add_Hay_Hash.ContainsKey(Entry))
+                                Add_Hay_Hash.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -555,12 +555,12 @@ namespace Stemmer_
                     // contains "Add_Yey". The Add_Yey header therefore has to come before it.
                     while (!line.Contains("Add_Yey_Hay"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Add_Yey_Hash.ContainsKey(temp))
-                                Add_Yey_Hash.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Add_Yey_Hash.ContainsKey(Entry))
+                                Add_Yey_Hash.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -572,12 +572,12 @@ namespace Stemmer_
                     chars = new char[] { '\t', '\n', '\r' };
                     while (!line.Contains("Postfix_Exception"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Add_Yey_Hay_Hash.ContainsKey(temp))
-                                Add_Yey_Hay_Hash.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Add_Yey_Hay_Hash.ContainsKey(Entry))
+                                Add_Yey_Hay_Hash.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -589,12 +589,12 @@ namespace Stemmer_
                     chars = new char[] { '\t', '\n', '\r' };
                     while (!line.Contains("Prefix_Exception"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Postfix_Exception.ContainsKey(temp))
-                                Postfix_Exception.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Postfix_Exception.ContainsKey(Entry))
+                                Postfix_Exception.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -609,12 +609,12 @@ namespace Stemmer_
                     // having been consumed here.
                     while (!line.Contains("Postfix_Rule_Exception"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Prefix_Exception.ContainsKey(temp))
-                                Prefix_Exception.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Prefix_Exception.ContainsKey(Entry))
+                                Prefix_Exception.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -625,30 +625,30 @@ namespace Stemmer_
                 {
                     line = in_Stream.ReadLine();
                     chars = new char[] { '\t', '\n', '\r' };
-                    string First_Stem = null;
-                    StringBuilder sb_sub = new StringBuilder();
+                    string Exception_Postfix = null;
+                    StringBuilder Rule_Exception_Key = new StringBuilder();
                     while (!line.Contains("Prefix_Rule"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
+                            Entry = Fields[0];
                             // A line containing '<' starts a group. Its name is the token without
                             // its first and last character, so "<abc>" gives "abc". Every
                             // following plain line is stored as group name, tab, entry. A plain
-                            // line before any group line leaves First_Stem null and throws.
-                            if (temp.Contains("<"))
+                            // line before any group line leaves Exception_Postfix null and throws.
+                            if (Entry.Contains("<"))
                             {
-                                First_Stem = temp.Substring(1, temp.Length - 2);
+                                Exception_Postfix = Entry.Substring(1, Entry.Length - 2);
                             }
                             else
                             {
-                                sb_sub = new StringBuilder();
-                                sb_sub.Append(First_Stem.ToString());
-                                sb_sub.Append('\t');
-                                sb_sub.Append(temp.ToString());
-                                if (!Postfix_Rule_Exception.ContainsKey(sb_sub.ToString()))
-                                    Postfix_Rule_Exception.Add(sb_sub.ToString(), 1);
+                                Rule_Exception_Key = new StringBuilder();
+                                Rule_Exception_Key.Append(Exception_Postfix.ToString());
+                                Rule_Exception_Key.Append('\t');
+                                Rule_Exception_Key.Append(Entry.ToString());
+                                if (!Postfix_Rule_Exception.ContainsKey(Rule_Exception_Key.ToString()))
+                                    Postfix_Rule_Exception.Add(Rule_Exception_Key.ToString(), 1);
                             }
                         }
                         line = in_Stream.ReadLine();
@@ -661,12 +661,12 @@ namespace Stemmer_
                     chars = new char[] { '\t', '\n', '\r' };
                     while (!line.Contains("Postfix_Rule"))
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Prefix_Rule.ContainsKey(temp))
-                                Prefix_Rule.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Prefix_Rule.ContainsKey(Entry))
+                                Prefix_Rule.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
@@ -680,12 +680,12 @@ namespace Stemmer_
                     // outer loop ends.
                     while (line != null)
                     {
-                        string[] Split_Line_By_Space2 = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
-                        if (Split_Line_By_Space2.Length != 0)
+                        string[] Fields = line.Split(chars, StringSplitOptions.RemoveEmptyEntries);
+                        if (Fields.Length != 0)
                         {
-                            temp = Split_Line_By_Space2[0];
-                            if (!Postfix_Rule.ContainsKey(temp))
-                                Postfix_Rule.Add(temp, 1);
+                            Entry = Fields[0];
+                            if (!Postfix_Rule.ContainsKey(Entry))
+                                Postfix_Rule.Add(Entry, 1);
                         }
                         line = in_Stream.ReadLine();
                     }
